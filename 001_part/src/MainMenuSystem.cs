@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class MainMenuSystem : MonoBehaviour {
 
+    public GUITexture playButton;
+
+    public GUITexture gamesButton;
+
     // Use this for initialization
     void Start () {
         // Time.timeScale carries over between scenes, so it is reset here in case the menu is

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class PlayHavenIntegration : MonoBehaviour
  {
+    public GUITexture gamesButton;
+
     // Use this for initialization
     void Start () 
     {			

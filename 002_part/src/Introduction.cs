@@ -26,7 +26,6 @@ public class Introduction : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		PlayerPrefs.SetInt("_intro_displayed", 1);
 		if (!PlayerPrefs.HasKey("_intro_displayed"))
 		{
 			Vector3 position = transform.position;

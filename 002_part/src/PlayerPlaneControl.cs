@@ -129,6 +129,7 @@ public class PlayerPlaneControl : MonoBehaviour
 	public virtual void Awake()
 	{
 		joystick = (Joystick)GameObject.Find("Joystick").GetComponent(typeof(Joystick));
+		playerTransform = transform;
 	}
 
 	public virtual void FixedUpdate()
