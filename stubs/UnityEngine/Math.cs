@@ -180,7 +180,7 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max > min ? generator.Next(min, max) : min;
 
 		/// <summary>Takes max in.</summary>
-		public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + generator.Next((1 << 24) + 1) / (float)(1 << 24) * (max - min);
 
 		public static float RandomRange(float min, float max) => Range(min, max);
 	}
