@@ -11,7 +11,7 @@ public class Joystick : MonoBehaviour
 		Rect rect = GetComponent<GUITexture>().GetScreenRect();
 		position = Vector2.zero;
 		foreach (Touch touch in Input.touches)
-			if (touch.phase != TouchPhase.Ended && GetComponent<GUITexture>().HitTest(touch.position))
+			if (touch.phase != TouchPhase.Ended && rect.Contains(touch.position))
 				position = new Vector2(
 					Mathf.Clamp((touch.position.x - rect.x - rect.width / 2) / (rect.width / 2), -1, 1),
 					Mathf.Clamp((touch.position.y - rect.y - rect.height / 2) / (rect.height / 2), -1, 1));

@@ -47,8 +47,8 @@ namespace UnityEngine
 		public static void Load(int index)
 		{
 			pendingLevel = -1;
-			foreach (GameObject g in scene)
-				Kill(g);
+			foreach (GameObject root in scene.Where(g => g.transform.parent == null).ToList())
+				Kill(root);
 			scene.Clear();
 			invokes.Clear();
 			doomed.Clear();

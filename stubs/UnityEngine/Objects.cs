@@ -36,11 +36,9 @@ namespace UnityEngine
 		/// <summary>Clones a GameObject, or a component's GameObject returning the clone's matching component.</summary>
 		public static Object Instantiate(Object original)
 		{
-			if (original is GameObject gameObject)
-				return Engine.Enter(gameObject.Clone(null));
-			var component = (Component)original;
-			var clone = Engine.Enter(component.gameObject.Clone(null));
-			return clone.components[component.gameObject.components.IndexOf(component)];
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject clone = Engine.Enter(source.Clone(null));
+			return original is Component component ? clone.components[source.components.IndexOf(component)] : clone;
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
