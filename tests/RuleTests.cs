@@ -5,8 +5,14 @@ using Xunit;
 public class RuleTests
 {
 	[Fact]
-	public void WinAtLevelNineUnlocksNoMoreThanSevenAndOffersNoNextLevel()
+	public void WinAtABeatenLevelOrLevelNineUnlocksNothingAndNineOffersNoNextLevel()
 	{
+		Play.Start("Level1");
+		PlayerPrefs.SetInt("_unlocked_levels", 3);
+		Play.Get<ChasedPlaneAI>("Chased Jet").health = 0;
+		Play.Run("frames 1");
+		Assert.Equal(3, PlayerPrefs.GetInt("_unlocked_levels"));
+
 		Play.Start("Level9");
 		PlayerPrefs.SetInt("_unlocked_levels", 7);
 		Play.Get<ChasedPlaneAI>("Chased Jet").health = 0;

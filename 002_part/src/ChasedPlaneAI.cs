@@ -77,8 +77,8 @@ public class ChasedPlaneAI : MonoBehaviour
         {
             timeForMove = UnityEngine.Random.Range(1, 3);
             timeForShift = UnityEngine.Random.Range(5, 10);
+            rotationPoint = mainAirplane.parent.position;
         }
-        rotationPoint = mainAirplane.parent.position;
         health = 100;
         // From level 3, health scales with the level, e.g. level 4 gives 200. Levels 0 to 2 keep
         // 100.

@@ -95,9 +95,9 @@ public class HealthDisplay : MonoBehaviour
                 // seconds.
                 Invoke("DisableVictoryText", 1);
                 recordLeaderBoard = true;
-                // Unlocks one level per win and never past 7.
-                if (PlayerPrefs.GetInt("_unlocked_levels") < 7)
-                    PlayerPrefs.SetInt("_unlocked_levels", PlayerPrefs.GetInt("_unlocked_levels") + 1);
+                // A win at level L unlocks level L+1, never past 7; a level beaten before unlocks none.
+                if (PlayerPrefs.GetInt("_unlocked_levels") <= Application.loadedLevel && Application.loadedLevel < 7)
+                    PlayerPrefs.SetInt("_unlocked_levels", Application.loadedLevel + 1);
                 displayRestart = true;
                 Time.timeScale = 0.1f;
             }
