@@ -23,10 +23,6 @@ public class CameraScript : MonoBehaviour
         speed = 0.01f;
     }
 
-    static CameraScript()
-    {
-    }
-
     public virtual void Start()
     {
         // Rest position for when shaking stops; its z equals the -0.3 limit used in animateCamera.

@@ -152,7 +152,7 @@ public class PlayerPlaneControl : MonoBehaviour
 				}
 			}
 		}
-		if ((bool)chasedAirplane && !shifting && !chasedAirplane.GetComponent<ChasedPlaneAI>().isChasing())
+		if (chasedAirplane && !shifting && !chasedAirplane.GetComponent<ChasedPlaneAI>().isChasing())
 		{
 			DetermineShiftSide();
 		}
@@ -251,7 +251,7 @@ public class PlayerPlaneControl : MonoBehaviour
 	public virtual void Shift()
 	{
 		shiftRotation += rotation * Time.deltaTime;
-		if ((bool)sky)
+		if (sky)
 		{
 			sky.RotateAround(rotationPoint, Vector3.up, -rotation * Time.deltaTime);
 		}
@@ -281,7 +281,7 @@ public class PlayerPlaneControl : MonoBehaviour
 		if (!(Mathf.Abs(shiftRotation) <= 90))
 		{
 			mainCamera.GetComponent<MotionBlur>().blurAmount = 0;
-			if ((bool)sky)
+			if (sky)
 			{
 				sky.RotateAround(rotationPoint, Vector3.up, Mathf.Sign(shiftRotation) * (Mathf.Abs(shiftRotation) - 90));
 			}

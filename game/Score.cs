@@ -8,10 +8,6 @@ public class Score : MonoBehaviour
 	[NonSerialized]
 	public static int score;
 
-	static Score()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// The key is "score_level0" plus the scene index minus one; scene 3 reads "score_level02".
@@ -24,7 +20,7 @@ public class Score : MonoBehaviour
 	/// </summary>
 	public virtual void update()
 	{
-		this.GetComponent<GUIText>().text = RuntimeServices.op_Addition("  |Destroyed| :: ", (object)score);
+		this.GetComponent<GUIText>().text = RuntimeServices.op_Addition("  |Destroyed| :: ", score);
 	}
 
 	public virtual int GetScore()

@@ -35,13 +35,13 @@ public class Seeker : MonoBehaviour
 	{
 		// A destroyed object converts to false here, so the missile falls back to the chased
 		// plane.
-		if ((bool)targetPlane)
+		if (targetPlane)
 		{
 			transform.LookAt(targetPlane.transform);
 		}
 		else
 		{
-			if ((bool)chasedPlane)
+			if (chasedPlane)
 			{
 				transform.LookAt(chasedPlane.transform);
 			}
@@ -55,9 +55,9 @@ public class Seeker : MonoBehaviour
 
 	public virtual GameObject GetTargetPlane()
 	{
-		if (!(bool)targetPlane)
+		if (!targetPlane)
 		{
-			return (!(bool)chasedPlane) ? null : chasedPlane;
+			return !chasedPlane ? null : chasedPlane;
 		}
 		return targetPlane;
 	}

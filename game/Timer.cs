@@ -15,10 +15,6 @@ public class Timer : MonoBehaviour
 
 	public Font font36;
 
-	public Timer()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// A round lasts 120 seconds.
