@@ -25,11 +25,9 @@ public class ChangeWater : MonoBehaviour
             }
             // Every entry is hidden first, so exactly one water object stays active.
             var index = 0;
-            var array = waters;
-            var limit = array.Length;
-            while (index < limit)
+            while (index < waters.Length)
             {
-                array[index].SetActiveRecursively(false);
+                waters[index].SetActiveRecursively(false);
                 index++;
             }
             waters[currentIndex].SetActiveRecursively(true);

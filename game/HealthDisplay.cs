@@ -111,10 +111,9 @@ public class HealthDisplay : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        var flag = true;
         GUI.skin = s1;
         // The buttons appear only after the victory text is hidden, and after a loss.
-        if (!victory.enabled && displayRestart == flag)
+        if (!victory.enabled && displayRestart)
         {
             // Next Level is offered only after a win below level 9. Each button is a sixth of the
             // screen high, stacked from a quarter down.

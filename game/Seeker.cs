@@ -64,8 +64,7 @@ public class Seeker : MonoBehaviour
 
 	public virtual GameObject FindClosestEnemy()
 	{
-		GameObject[] enemies = null;
-		enemies = GameObject.FindGameObjectsWithTag("enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
 		GameObject bestTarget = null;
 		float closestDistanceSqr = Mathf.Infinity;
 		// Distance is measured from 1.5 units ahead. Ties keep the first enemy found, and no

@@ -14,7 +14,6 @@ public class SelectLevelSystem : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int i;
 		Vector3 position = transform.position;
 		position.x = 1000;
 		transform.position = position;
@@ -25,7 +24,7 @@ public class SelectLevelSystem : MonoBehaviour
 		unlocked = PlayerPrefs.GetInt("_unlocked_levels");
 		// levelSelect needs at least as many entries as the saved unlock count, or this indexing
 		// throws.
-		for (i = 0; i < unlocked; i++)
+		for (var i = 0; i < unlocked; i++)
 		{
 			levelSelect[i].enabled = true;
 		}

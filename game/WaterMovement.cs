@@ -17,9 +17,8 @@ public class WaterMovement : MonoBehaviour
 
     public virtual void Update()
     {
-        var time = Time.time;
         // The offset grows with game time, e.g. speed 2 at 10 s gives 10*2*0.15 = 3 on both axes.
-        var offset = time * speed * 0.15f;
+        var offset = Time.time * speed * 0.15f;
         gameObject.renderer.material.mainTextureOffset = new Vector2(offset, offset);
         gameObject.renderer.material.mainTextureScale = new Vector2(waveScale, waveScale);
     }
