@@ -12,7 +12,7 @@ public class CameraScript : MonoBehaviour
     [NonSerialized]
     public static int shakeAmount;
 
-    private Vector3 orignalPosition;
+    private Vector3 originalPosition;
 
     public float speed;
 
@@ -26,7 +26,7 @@ public class CameraScript : MonoBehaviour
     public virtual void Start()
     {
         // Rest position for when shaking stops; its z equals the -0.3 limit used in animateCamera.
-        orignalPosition = new Vector3(0, 1.668984f, -0.3f);
+        originalPosition = new Vector3(0, 1.668984f, -0.3f);
         shakeAmount = 0;
         if (guiContainer == null)
         {
@@ -61,7 +61,7 @@ public class CameraScript : MonoBehaviour
             // Snaps back only after the forward approach has finished.
             if (transform.position.z >= -0.3f)
             {
-                transform.position = orignalPosition;
+                transform.position = originalPosition;
                 guiContainer.transform.position = Vector3.zero;
             }
         }

@@ -57,19 +57,19 @@ public class EnemyPlaneAI : MonoBehaviour
             position.y = Mathf.SmoothDamp(transform.position.y, playerTrans.position.y, ref yVelocity, 1);
             transform.position = position;
             // Banks 20 degrees per unit of player x, e.g. x 0.5 banks 10.
-            var num = playerTrans.position.x * 20;
+            var bank = playerTrans.position.x * 20;
             var rotation = transform.rotation;
             var eulerAngles = rotation.eulerAngles;
-            eulerAngles.z = num;
+            eulerAngles.z = bank;
             rotation.eulerAngles = eulerAngles;
             transform.rotation = rotation;
             // Yaw shifts by 0.15 degrees per unit of player x every frame, so it accumulates.
             var y = transform.rotation.eulerAngles.y - (playerTrans.position.x * 0.15f);
-            var rotation1 = transform.rotation;
-            var eulerAngles1 = rotation1.eulerAngles;
-            eulerAngles1.y = y;
-            rotation1.eulerAngles = eulerAngles1;
-            transform.rotation = rotation1;
+            var yawRotation = transform.rotation;
+            var yawAngles = yawRotation.eulerAngles;
+            yawAngles.y = y;
+            yawRotation.eulerAngles = yawAngles;
+            transform.rotation = yawRotation;
         }
         if (transform.position.z < 0)
         {
@@ -93,15 +93,15 @@ public class EnemyPlaneAI : MonoBehaviour
 
     public virtual void shoot()
     {
-        var gameObject = (GameObject)Instantiate(bullet);
-        gameObject.transform.position = leftGunPosition.position;
-        gameObject.transform.rotation = transform.rotation;
-        var item = (GameObject)Instantiate(bullet);
-        item.transform.position = rightGunPosition.position;
-        item.transform.rotation = transform.rotation;
-        item.transform.LookAt(PlayerPlaneControl.playerTransform);
+        var leftBullet = (GameObject)Instantiate(bullet);
+        leftBullet.transform.position = leftGunPosition.position;
+        leftBullet.transform.rotation = transform.rotation;
+        var rightBullet = (GameObject)Instantiate(bullet);
+        rightBullet.transform.position = rightGunPosition.position;
+        rightBullet.transform.rotation = transform.rotation;
+        rightBullet.transform.LookAt(PlayerPlaneControl.playerTransform);
         // Both bullets are aimed at the player after being placed at their guns.
-        gameObject.transform.LookAt(PlayerPlaneControl.playerTransform);
+        leftBullet.transform.LookAt(PlayerPlaneControl.playerTransform);
     }
 
     public virtual void OnCollisionEnter(Collision collision)

@@ -48,9 +48,9 @@ public class HealthDisplay : MonoBehaviour
             var pixelInset = healthBarChasedJet.pixelInset;
             pixelInset.x = x;
             healthBarChasedJet.pixelInset = pixelInset;
-            var num = Camera.main.WorldToScreenPoint(chasedJetPos.position).y + 10;
+            var y = Camera.main.WorldToScreenPoint(chasedJetPos.position).y + 10;
             pixelInset = healthBarChasedJet.pixelInset;
-            pixelInset.y = num;
+            pixelInset.y = y;
             healthBarChasedJet.pixelInset = pixelInset;
         }
     }
@@ -73,15 +73,15 @@ public class HealthDisplay : MonoBehaviour
                 // Player health of 1000 counts as full, e.g. 500 gives 0.5 green and blue and a
                 // 100-pixel bar.
                 healthBarPlayer.color = new Color(healthBarPlayer.color.r, player.health / 1000f, player.health / 1000f, healthBarPlayer.color.a);
-                var num = player.health / 5;
+                var width = player.health / 5;
                 var pixelInset = healthBarPlayer.pixelInset;
-                pixelInset.width = num;
+                pixelInset.width = width;
                 healthBarPlayer.pixelInset = pixelInset;
                 // The chased jet counts 100 as full, and its bar is one pixel wide per point.
                 healthBarChasedJet.color = new Color(healthBarChasedJet.color.r, chasedJet.health / 100f, chasedJet.health / 100f, healthBarChasedJet.color.a);
-                var pixelInset1 = healthBarChasedJet.pixelInset;
-                pixelInset1.width = chasedJet.health;
-                healthBarChasedJet.pixelInset = pixelInset1;
+                var chasedJetInset = healthBarChasedJet.pixelInset;
+                chasedJetInset.width = chasedJet.health;
+                healthBarChasedJet.pixelInset = chasedJetInset;
             }
             if (chasedJet.health <= 0)
             {

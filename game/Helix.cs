@@ -11,9 +11,9 @@ public class Helix : MonoBehaviour
     public virtual void Update()
     {
         // Spins 1500 degrees per second around z.
-        var num = transform.eulerAngles.z - (1500 * Time.deltaTime);
+        var z = transform.eulerAngles.z - (1500 * Time.deltaTime);
         var eulerAngles = transform.eulerAngles;
-        eulerAngles.z = num;
+        eulerAngles.z = z;
         transform.eulerAngles = eulerAngles;
     }
 
