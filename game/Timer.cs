@@ -40,14 +40,11 @@ public class Timer : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (typeof(ChasedPlaneAI) != null)
+		// The countdown and its display stop once the chased plane's health reaches 0.
+		if (chasedPlaneAI.health > 0)
 		{
-			// The countdown and its display stop once the chased plane's health reaches 0.
-			if (chasedPlaneAI.health > 0)
-			{
-				time -= Time.deltaTime;
-				GetComponent<GUIText>().text = RuntimeServices.op_Addition("Time Left: ", Mathf.RoundToInt(time).ToString());
-			}
+			time -= Time.deltaTime;
+			GetComponent<GUIText>().text = RuntimeServices.op_Addition("Time Left: ", Mathf.RoundToInt(time).ToString());
 		}
 		// When time runs out, health is set to 0, and PlayerPlaneControl.Update then destroys the
 		// plane.
