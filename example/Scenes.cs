@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	/// <summary>The build settings' scene list; MainMenuSystem is the first part's menu, outside the numbered scenes.</summary>
+	/// <summary>The build settings' scene list; MainMenuSystem is the C# menu, outside the numbered scenes.</summary>
 	public static readonly string[] Names =
 		{ "MainMenu", "Level1", "Level2", "Level3", "Level4", "Level5", "Level6", "Level7", "Level8", "Level9", "MainMenuSystem" };
 
@@ -14,7 +14,7 @@ public static class Scenes
 		if (index == 0)
 			MainMenu();
 		else if (Names[index] == "MainMenuSystem")
-			FirstPartMenu();
+			CSharpMenu();
 		else
 			Level();
 	}
@@ -63,7 +63,7 @@ public static class Scenes
 		Engine.Enter(levels);
 	}
 
-	static void FirstPartMenu()
+	static void CSharpMenu()
 	{
 		GameObject menu = Object("Menu", null);
 		GUITexture play = Texture("Play", menu, 0.4f, 0.5f, 160, 60), games = Texture("Games", menu, 0.4f, 0.3f, 160, 60);

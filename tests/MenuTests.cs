@@ -42,7 +42,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void FirstPartMenuLoadsAdsPlaysAndExitsThroughTheAd()
+	public void CSharpMenuLoadsAdsPlaysAndExitsThroughTheAd()
 	{
 		string start = Play.Start("MainMenuSystem");
 		Assert.Contains("AdMob: DisplayCampaign", start);
